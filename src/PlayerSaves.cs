@@ -57,6 +57,7 @@ public class PlayerSaves : MonoBehaviour
             MenuManager.instance.Rate();
         MenuManager.instance.PurchaseStart();
         MenuManager.instance.StartMusic();
+        GoogleOnl.Instance.TrySilentSignIn();
     }
 
     public void Load() {

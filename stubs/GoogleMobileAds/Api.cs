@@ -1,0 +1,50 @@
+// Stand-in for Google Mobile Ads (GoogleMobileAds.Api). Not the SDK: a loaded interstitial shows
+// once (printed) and closes on the next frame, raising OnAdClosed then, as the SDK raises its
+// events later; a shown ad must be loaded again.
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public class Builder
+        {
+            public AdRequest Build()
+            {
+                return new AdRequest();
+            }
+        }
+    }
+
+    public class BannerView
+    {
+    }
+
+    public class InterstitialAd
+    {
+        readonly string adUnitId;
+        bool loaded;
+
+        public InterstitialAd(string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+        }
+
+        public event EventHandler<EventArgs> OnAdClosed;
+        public event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        public void LoadAd(AdRequest request)
+        {
+            loaded = true;
+        }
+
+        public void Show()
+        {
+            if (!loaded)
+                return;
+            loaded = false;
+            UnityEngine.Debug.Log("Interstitial ad shown: " + adUnitId);
+            UnityEngine.EngineLoop.NextFrame(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
+        }
+    }
+}
