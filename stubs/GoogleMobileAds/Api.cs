@@ -31,7 +31,9 @@ namespace GoogleMobileAds.Api
         }
 
         public event EventHandler<EventArgs> OnAdClosed;
+#pragma warning disable CS0067 // raised when the player taps the ad, which no stand-in player does
         public event EventHandler<EventArgs> OnAdLeavingApplication;
+#pragma warning restore CS0067
 
         public void LoadAd(AdRequest request)
         {
