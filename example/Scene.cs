@@ -186,6 +186,7 @@ public class Scene
         Menu.Standart = Blank("Standart");
         Menu.mute = NewImage("mute");
         Menu.Sound = NewImage("Sound");
+        RenderSettings.skybox = Menu.Standart;
 
         Lang.LangButton = NewImage("LangButton");
         Lang.Flags = new[] { new Sprite { name = "FlagRU" }, new Sprite { name = "FlagEN" } };
@@ -261,7 +262,9 @@ public class Scene
     }
 
     /// <summary>What the screen shows: texts, panels and screens on show, animator states, the
-    /// double-reward button, the cube's colour and its four neighbours' (right, left, up, down).</summary>
+    /// double-reward button, the track playing, the sound icons, the sky, the cube on show in the menu or
+    /// inventory and in the loot box with their rarity colours, the cube's colour and its four
+    /// neighbours' (right, left, up, down).</summary>
     public string Show()
     {
         StringBuilder s = new StringBuilder();
@@ -284,6 +287,11 @@ public class Scene
         s.Append("animations: ").Append(string.Join(", ", states)).Append('\n');
         s.Append("double reward button: ").Append(Menu.knopkaR.interactable ? "on" : "off").Append('\n');
         s.Append("language flag: ").Append(Lang.LangButton.sprite?.name).Append('\n');
+        s.Append("music: ").Append(Menu.Audio.isPlaying ? Menu.Audio.clip.name : "none");
+        s.Append("  music icon ").Append(Menu.mute.color.a < 1f ? "dim" : "on").Append("  effects icon ").Append(Menu.Sound.color.a < 1f ? "dim" : "on");
+        s.Append("  sky ").Append(RenderSettings.skybox?.name).Append('\n');
+        s.Append("cube shown: ").Append(Menu.GlavCubes.mesh?.name).Append("  inventory rarity #").Append(ColorUtility.ToHtmlStringRGB(Menu.Gradientinv.color));
+        s.Append("  loot box: ").Append(Menu.CaseCube.mesh?.name ?? "-").Append(" rarity #").Append(ColorUtility.ToHtmlStringRGB(Menu.GradientCase.color)).Append('\n');
         Vector3 at = Board.PlayerCube.transform.position;
         s.Append("cube #").Append(ColorUtility.ToHtmlStringRGB(Board.PlayerCubeRender.materials[1].color));
         s.Append("  right ").Append(TileColour(at.x + 1, at.z)).Append("  left ").Append(TileColour(at.x - 1, at.z));
