@@ -607,12 +607,12 @@ public class ChangerColor : MonoBehaviour
                 t = 0;
                 LeftB = RigthB = DownB = UpB = false;
                 GlavChangerCol = false;
-                MinusTime += 0.005f;
                 if (MinusTime < 2)
                 {
-                    Timer = 3f - MinusTime;
-                    ProcentTimer = Timer / 100;
+                    MinusTime += 0.005f;
                 }
+                Timer = 3f - MinusTime;
+                ProcentTimer = Timer / 100;
                 // After a game over, GameStop keeps EndGa set, so finishing an animation cannot
                 // restart the timer.
                 if(GameStop != true)
@@ -699,12 +699,12 @@ public class ChangerColor : MonoBehaviour
                 t = 0;
                 LeftB = RigthB = DownB = UpB = false;
                 GlavChangerCol = false;
-                MinusTime += 0.005f;
                 if (MinusTime < 2)
                 {
-                    Timer = 3f - MinusTime;
-                    ProcentTimer = Timer / 100;
+                    MinusTime += 0.005f;
                 }
+                Timer = 3f - MinusTime;
+                ProcentTimer = Timer / 100;
                 if (GameStop != true)
                     EndGa = false;
             }
@@ -788,12 +788,12 @@ public class ChangerColor : MonoBehaviour
                 t = 0;
                 LeftB = RigthB = DownB = UpB = false;
                 GlavChangerCol = false;
-                MinusTime += 0.005f;
                 if (MinusTime < 2)
                 {
-                    Timer = 3f - MinusTime;
-                    ProcentTimer = Timer / 100;
+                    MinusTime += 0.005f;
                 }
+                Timer = 3f - MinusTime;
+                ProcentTimer = Timer / 100;
                 if (GameStop != true)
                     EndGa = false;
             }
@@ -876,12 +876,12 @@ public class ChangerColor : MonoBehaviour
                 t = 0;
                 LeftB = RigthB = DownB = UpB = false;
                 GlavChangerCol = false;
-                MinusTime += 0.005f;
                 if (MinusTime < 2)
                 {
-                    Timer = 3f - MinusTime;
-                    ProcentTimer = Timer / 100;
+                    MinusTime += 0.005f;
                 }
+                Timer = 3f - MinusTime;
+                ProcentTimer = Timer / 100;
                 if (GameStop != true)
                     EndGa = false;
             }

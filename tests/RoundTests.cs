@@ -45,6 +45,9 @@ public class RoundTests : GameTest
         Score(2);
         Assert.Equal(0.0299f, scene.Board.ProcentTimer, 5);
         Assert.True(scene.Board.Timer > 2.9f);
+        Score(403);
+        Assert.False(scene.Menu.GameplayMenuAnim.GetBool("EndGame"));
+        Assert.True(scene.Board.Timer > 0.9f);
     }
 
     [Fact]
