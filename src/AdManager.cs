@@ -18,6 +18,8 @@ public class AdManager : MonoBehaviour
     {
         Instance = this;
         ad = new GoogleMobileAds.Api.InterstitialAd(VideoDies);
+        ad.OnAdLeavingApplication += Ad_OnAdLeavingApplication;
+        ad.OnAdClosed += Ad_OnAdClosed;
 
         Videos = new GoogleMobileAds.Api.AdRequest.Builder().Build();
         // The interstitial is loaded at start so the first ShowVideo already has an ad to show.
@@ -38,8 +40,6 @@ public class AdManager : MonoBehaviour
         else// Ha nem reklámébol történt a jutalom
         {
             ad.Show();
-            ad.OnAdLeavingApplication += Ad_OnAdLeavingApplication;
-            ad.OnAdClosed += Ad_OnAdClosed;
 
         }
     }

@@ -62,8 +62,10 @@ public class AdTests : GameTest
                 Assert.DoesNotContain("Interstitial ad shown", Printed());
                 Run("MenuManager.StartGame", "MenuManager.BackMenuLose");
             }
-            Run("GamePlayAnim.LoseGames");
-            Assert.Contains("Interstitial ad shown", Printed());
+            Run("GamePlayAnim.LoseGames", "wait 0.1");
+            string printed = Printed();
+            Assert.Contains("Interstitial ad shown", printed);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(printed, "Interstitial ad loaded"));
             Assert.Equal(0, scene.Menu.ReklamaType);
         }
     }

@@ -1,5 +1,5 @@
-// Stand-in for Google Mobile Ads (GoogleMobileAds.Api). Not the SDK: a loaded interstitial shows
-// once (printed) and closes on the next frame, raising OnAdClosed then, as the SDK raises its
+// Stand-in for Google Mobile Ads (GoogleMobileAds.Api). Not the SDK: each load is printed; a loaded interstitial
+// shows once (printed) and closes on the next frame, raising OnAdClosed then, as the SDK raises its
 // events later; a shown ad must be loaded again.
 using System;
 
@@ -38,6 +38,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request)
         {
             loaded = true;
+            UnityEngine.Debug.Log("Interstitial ad loaded: " + adUnitId);
         }
 
         public void Show()
