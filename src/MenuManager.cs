@@ -597,9 +597,8 @@ public class MenuManager : MonoBehaviour {
 
         CameraMenegare.transform.position = new Vector3(3.421765f, 2.59f, -0.34f);
         PlayersCubes.transform.position = Vector3.zero;
-        // An all-zero quaternion is not a valid rotation. Quaternion.identity is the no-rotation
-        // value.
-        PlayersCubes.transform.rotation = new Quaternion(0.0f, 0.0f, 0.0f, 0.0f);
+        // Quaternion.identity is the no-rotation value.
+        PlayersCubes.transform.rotation = Quaternion.identity;
         Kubic1.position = Vector3.down;
         Kubic1.localScale = Vector3.one;
 

@@ -81,6 +81,8 @@ namespace UnityEngine
             this.w = w;
         }
 
+        public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
+
         /// <summary>A turn of angle degrees about axis.</summary>
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
