@@ -65,8 +65,8 @@ public class AdManager : MonoBehaviour
     {
         switch (result)
         {
-            // Finished and Skipped both grant the points and clear Reklam2x. Failed keeps the flag
-            // and goes to ReklamaChek.
+            // Finished and Skipped both grant the points and clear Reklam2x. Failed clears the flag
+            // too and goes to ReklamaChek.
             case ShowResult.Finished:
                 MenuManager.instance.PointsMnosh();
                 MenuManager.instance.Reklam2x = false;
@@ -77,6 +77,7 @@ public class AdManager : MonoBehaviour
                 MenuManager.instance.Reklam2x = false;
                 break;
             case ShowResult.Failed:
+                MenuManager.instance.Reklam2x = false;
                 MenuManager.instance.ReklamaChek();
                 break;
         }

@@ -34,6 +34,7 @@ public class AdTests : GameTest
         Advertisement.result = result;
         Run("MenuManager.PlayReklama");
         Assert.Equal(reward, scene.Menu.PointsPlusTE.text);
+        Assert.False(scene.Menu.Reklam2x);
     }
 
     [Fact]
