@@ -1,6 +1,6 @@
-// Stand-in for Google Mobile Ads (GoogleMobileAds.Api). Not the SDK: each load is printed; a loaded interstitial
-// shows once (printed) and closes on the next frame, raising OnAdClosed then, as the SDK raises its
-// events later; a shown ad must be loaded again.
+// Stand-in for Google Mobile Ads (GoogleMobileAds.Api). Not the SDK: each load is printed; a loaded
+// interstitial shows once (printed) and closes on the next frame, raising OnAdClosed then, as the
+// SDK raises its events later; a shown ad must be loaded again.
 using System;
 
 namespace GoogleMobileAds.Api

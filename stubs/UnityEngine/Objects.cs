@@ -25,7 +25,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        Quaternion _rotation = new Quaternion(0f, 0f, 0f, 1f);
+        Quaternion _rotation = Quaternion.identity;
         public Vector3 position { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
 
@@ -36,7 +36,7 @@ namespace UnityEngine
             set
             {
                 float m = Mathf.Sqrt(value.x * value.x + value.y * value.y + value.z * value.z + value.w * value.w);
-                _rotation = m < 1e-5f ? new Quaternion(0f, 0f, 0f, 1f) : new Quaternion(value.x / m, value.y / m, value.z / m, value.w / m);
+                _rotation = m < 1e-5f ? Quaternion.identity : new Quaternion(value.x / m, value.y / m, value.z / m, value.w / m);
             }
         }
     }
