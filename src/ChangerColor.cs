@@ -101,11 +101,10 @@ public class ChangerColor : MonoBehaviour
     {
         instance = this;
         ScoreTE.text = Score.ToString();
-        Material NewCol = PlayerCubeRender.materials[1];
         // Full saturation, with value in 0.5..1 so the colour is never dark.
         var StartCol = Random.ColorHSV(0f, 1f, 1f, 1f, 0.5f, 1f);
         FonsCubeCol[0].materials[0].color = StartCol;
-        NewCol.color = StartCol;
+        PlayerCubeRender.materials[1].color = StartCol;
     }
 
     // Update is called once per frame
@@ -264,13 +263,12 @@ public class ChangerColor : MonoBehaviour
         for (int i = 1; i < 8; i++)
         {
             FonsCube[i].transform.position = new Vector3(21.35f, -1f, 0f);
-            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+            FonsCube[i].transform.localScale = Vector3.one;
             FonsCubeCol[i].materials[0].color = Color.white;
         }
-        Material NewCol = PlayerCubeRender.materials[1];
         var StartCol = Random.ColorHSV(0f, 1f, 1f, 1f, 0.5f, 1f);
         FonsCubeCol[0].materials[0].color = StartCol;
-        NewCol.color = StartCol;
+        PlayerCubeRender.materials[1].color = StartCol;
         Score = 0;
         ScoreTE.text = Score.ToString();
     }
@@ -403,10 +401,9 @@ public class ChangerColor : MonoBehaviour
     {
         if (Stage > 1)
         {
-            Material NewCol = PlayerCubeRender.materials[1];
             var StartCol = Random.ColorHSV(0f, 1f, 1f, 1f, 0.5f, 1f);
             FonsCubeCol[0].materials[0].color = StartCol;
-            NewCol.color = StartCol;
+            PlayerCubeRender.materials[1].color = StartCol;
             Stage = 0;
         }
         Stage += 0.3f * Time.deltaTime;
@@ -543,7 +540,7 @@ public class ChangerColor : MonoBehaviour
                         {
                             // A reused tile may have been shrunk to zero by a previous move, so
                             // its scale is restored before it rises.
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             // The bounds 193, 192 and 191 follow the three removals, so the index
                             // stays inside the shrinking pool.
                             var rand = Random.Range(0, 193);
@@ -559,7 +556,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (UpB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 192);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Up);
                             FonsCubeCol[i].materials[0].color = Up;
@@ -573,7 +570,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (DownB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 191);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Down);
                             FonsCubeCol[i].materials[0].color = Down;
@@ -644,7 +641,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (LeftB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 193);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Left);
                             FonsCubeCol[i].materials[0].color = Left;
@@ -658,7 +655,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (UpB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 192);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Up);
                             FonsCubeCol[i].materials[0].color = Up;
@@ -672,7 +669,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (DownB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 191);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Down);
                             FonsCubeCol[i].materials[0].color = Down;
@@ -733,7 +730,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (UpB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 193);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Up);
                             FonsCubeCol[i].materials[0].color = Up;
@@ -747,7 +744,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (RigthB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 192);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Rigth);
                             FonsCubeCol[i].materials[0].color = Rigth;
@@ -761,7 +758,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (LeftB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 191);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Left);
                             FonsCubeCol[i].materials[0].color = Left;
@@ -821,7 +818,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (DownB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 193);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Down);
                             FonsCubeCol[i].materials[0].color = Down;
@@ -835,7 +832,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (RigthB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 192);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Rigth);
                             FonsCubeCol[i].materials[0].color = Rigth;
@@ -849,7 +846,7 @@ public class ChangerColor : MonoBehaviour
                         time++;
                         if (LeftB != true)
                         {
-                            FonsCube[i].transform.localScale = new Vector3(1f, 1f, 1f);
+                            FonsCube[i].transform.localScale = Vector3.one;
                             var rand = Random.Range(0, 191);
                             ColorUtility.TryParseHtmlString(GameColors[rand], out Left);
                             FonsCubeCol[i].materials[0].color = Left;
