@@ -516,7 +516,7 @@ public class ChangerColor : MonoBehaviour
         {
             // Counts which of the three free slots the next tile marked 3 fills. It is reset every
             // frame, so the same tiles land in the same slots throughout one move.
-            int time = 1;                                                                                                  
+            int slot = 1;                                                                                                  
             for (int i = 0; i < 8; i++)
             {
                 if (FonsCubeStatus[i] == 2)
@@ -532,10 +532,10 @@ public class ChangerColor : MonoBehaviour
                 }
                 else if (FonsCubeStatus[i] == 3)
                 {
-                    if (time == 1)
+                    if (slot == 1)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x + 1, -15f, PlayerCube.transform.position.z), new Vector3(PlayerCube.transform.position.x + 1, -1f, PlayerCube.transform.position.z), t);
-                        time++;
+                        slot++;
                         if(RigthB != true)
                         {
                             // A reused tile may have been shrunk to zero by a previous move, so
@@ -550,10 +550,10 @@ public class ChangerColor : MonoBehaviour
                             RigthB = true;
                         }
                     }                         
-                    else if (time == 2)
+                    else if (slot == 2)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x, -15f, PlayerCube.transform.position.z + 1), new Vector3(PlayerCube.transform.position.x, -1f, PlayerCube.transform.position.z + 1), t);
-                        time++;
+                        slot++;
                         if (UpB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -564,10 +564,10 @@ public class ChangerColor : MonoBehaviour
                             UpB = true;
                         }
                     }
-                    else if (time == 3)
+                    else if (slot == 3)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x, -15f, PlayerCube.transform.position.z - 1), new Vector3(PlayerCube.transform.position.x, -1f, PlayerCube.transform.position.z - 1), t);
-                        time++;
+                        slot++;
                         if (DownB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -621,7 +621,7 @@ public class ChangerColor : MonoBehaviour
         }
         else if(Naprav == 2)
         {                                                                                                          
-            int time = 1;
+            int slot = 1;
             for (int i = 0; i < 8; i++)
             {
                 if (FonsCubeStatus[i] == 2)
@@ -635,10 +635,10 @@ public class ChangerColor : MonoBehaviour
                 }
                 else if (FonsCubeStatus[i] == 3)
                 {
-                    if (time == 1)
+                    if (slot == 1)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x - 1, -15f, PlayerCube.transform.position.z), new Vector3(PlayerCube.transform.position.x - 1, -1f, PlayerCube.transform.position.z), t);
-                        time++;
+                        slot++;
                         if (LeftB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -649,10 +649,10 @@ public class ChangerColor : MonoBehaviour
                             LeftB = true;
                         }
                     }
-                    else if (time == 2)
+                    else if (slot == 2)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x, -15f, PlayerCube.transform.position.z + 1), new Vector3(PlayerCube.transform.position.x, -1f, PlayerCube.transform.position.z + 1), t);
-                        time++;
+                        slot++;
                         if (UpB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -663,10 +663,10 @@ public class ChangerColor : MonoBehaviour
                             UpB = true;
                         }
                     }
-                    else if (time == 3)
+                    else if (slot == 3)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x, -15f, PlayerCube.transform.position.z - 1), new Vector3(PlayerCube.transform.position.x, -1f, PlayerCube.transform.position.z - 1), t);
-                        time++;
+                        slot++;
                         if (DownB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -710,7 +710,7 @@ public class ChangerColor : MonoBehaviour
         }
         else if (Naprav == 3)
         {
-            int time = 1;
+            int slot = 1;
             for (int i = 0; i < 8; i++)
             {
                 if (FonsCubeStatus[i] == 2)
@@ -724,10 +724,10 @@ public class ChangerColor : MonoBehaviour
                 }
                 else if (FonsCubeStatus[i] == 3)
                 {
-                    if (time == 1)
+                    if (slot == 1)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x, -15f, PlayerCube.transform.position.z + 1), new Vector3(PlayerCube.transform.position.x, -1f, PlayerCube.transform.position.z + 1), t);
-                        time++;
+                        slot++;
                         if (UpB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -738,10 +738,10 @@ public class ChangerColor : MonoBehaviour
                             UpB = true;
                         }
                     }
-                    else if (time == 2)
+                    else if (slot == 2)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x + 1, -15f, PlayerCube.transform.position.z), new Vector3(PlayerCube.transform.position.x + 1, -1f, PlayerCube.transform.position.z), t);
-                        time++;
+                        slot++;
                         if (RigthB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -752,10 +752,10 @@ public class ChangerColor : MonoBehaviour
                             RigthB = true;
                         }
                     }
-                    else if (time == 3)
+                    else if (slot == 3)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x - 1, -15f, PlayerCube.transform.position.z), new Vector3(PlayerCube.transform.position.x - 1, -1f, PlayerCube.transform.position.z), t);
-                        time++;
+                        slot++;
                         if (LeftB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -798,7 +798,7 @@ public class ChangerColor : MonoBehaviour
         }
         else if (Naprav == 4)
         {
-            int time = 1;
+            int slot = 1;
             for (int i = 0; i < 8; i++)
             {
                 if (FonsCubeStatus[i] == 2)
@@ -812,10 +812,10 @@ public class ChangerColor : MonoBehaviour
                 }
                 else if (FonsCubeStatus[i] == 3)
                 {
-                    if (time == 1)
+                    if (slot == 1)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x, -15f, PlayerCube.transform.position.z - 1), new Vector3(PlayerCube.transform.position.x, -1f, PlayerCube.transform.position.z - 1), t);
-                        time++;
+                        slot++;
                         if (DownB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -826,10 +826,10 @@ public class ChangerColor : MonoBehaviour
                             DownB = true;
                         }
                     }
-                    else if (time == 2)
+                    else if (slot == 2)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x + 1, -15f, PlayerCube.transform.position.z), new Vector3(PlayerCube.transform.position.x + 1, -1f, PlayerCube.transform.position.z), t);
-                        time++;
+                        slot++;
                         if (RigthB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
@@ -840,10 +840,10 @@ public class ChangerColor : MonoBehaviour
                             RigthB = true;
                         }
                     }
-                    else if (time == 3)
+                    else if (slot == 3)
                     {
                         FonsCube[i].transform.position = Vector3.Lerp(new Vector3(PlayerCube.transform.position.x - 1, -15f, PlayerCube.transform.position.z), new Vector3(PlayerCube.transform.position.x - 1, -1f, PlayerCube.transform.position.z), t);
-                        time++;
+                        slot++;
                         if (LeftB != true)
                         {
                             FonsCube[i].transform.localScale = Vector3.one;
