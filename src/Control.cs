@@ -104,7 +104,7 @@ public class Control : MonoBehaviour
                             move = true;
                             // The roll is computed as an offset from this start point, so position
                             // never drifts frame to frame.
-                            GhostX = transform.position;
+                            RollStart = transform.position;
 
                             // These run before the cube has moved, so they see its pre-roll
                             // position.
@@ -129,7 +129,7 @@ public class Control : MonoBehaviour
                                 Naprav = 1;
                             }
                             move = true;
-                            GhostX = transform.position;
+                            RollStart = transform.position;
 
                             ChangerColor.instance.CheckColor();
                             ChangerColor.instance.Proverka();
@@ -156,7 +156,7 @@ public class Control : MonoBehaviour
                                 Naprav = 4;
                             }
                             move = true;
-                            GhostX = transform.position;
+                            RollStart = transform.position;
 
                             ChangerColor.instance.CheckColor();
                             ChangerColor.instance.Proverka();
@@ -179,7 +179,7 @@ public class Control : MonoBehaviour
                                 Naprav = 3;
                             }
                             move = true;
-                            GhostX = transform.position;
+                            RollStart = transform.position;
 
                             ChangerColor.instance.CheckColor();
                             ChangerColor.instance.Proverka();
@@ -219,12 +219,12 @@ public class Control : MonoBehaviour
             // gives sqrt(0.5)-0.5 ≈ 0.207, x=1 gives 0. y is absolute, so the cube rests at y=0.
             y = Mathf.Sqrt(0.5f - (x-0.5f) * (x-0.5f)) - 0.5f;
 
-            transform.position = new Vector3(GhostX.x + x, y, transform.position.z);
+            transform.position = new Vector3(RollStart.x + x, y, transform.position.z);
 
             // Lerp clamps t, so once t passes 1 the pose is exactly 90 degrees and one unit
             // further on.
-            angel = Mathf.Lerp(0f, 90f, t);
-            Finalrot = Quaternion.AngleAxis(angel, Vector3.back);
+            angle = Mathf.Lerp(0f, 90f, t);
+            Finalrot = Quaternion.AngleAxis(angle, Vector3.back);
             // Applied on top of the start orientation, so each roll adds exactly 90 degrees.
             transform.rotation = Finalrot * originalPos;
 
@@ -246,10 +246,10 @@ public class Control : MonoBehaviour
             x = Mathf.Lerp(0f, 1f, t);
             y = Mathf.Sqrt(0.5f - (x - 0.5f) * (x - 0.5f)) - 0.5f;
 
-            transform.position = new Vector3(GhostX.x - x, y , transform.position.z);
+            transform.position = new Vector3(RollStart.x - x, y , transform.position.z);
 
-            angel = Mathf.Lerp(0f, 90f, t);
-            Finalrot = Quaternion.AngleAxis(angel, Vector3.forward);
+            angle = Mathf.Lerp(0f, 90f, t);
+            Finalrot = Quaternion.AngleAxis(angle, Vector3.forward);
             transform.rotation = Finalrot * originalPos;
 
             if (t > 1)
@@ -265,10 +265,10 @@ public class Control : MonoBehaviour
             x = Mathf.Lerp(0f, 1f, t);
             y = Mathf.Sqrt(0.5f - (x - 0.5f) * (x - 0.5f)) - 0.5f;
 
-            transform.position = new Vector3(transform.position.x, y, GhostX.z + x);
+            transform.position = new Vector3(transform.position.x, y, RollStart.z + x);
 
-            angel = Mathf.Lerp(0f, 90f, t);
-            Finalrot = Quaternion.AngleAxis(angel, Vector3.right);
+            angle = Mathf.Lerp(0f, 90f, t);
+            Finalrot = Quaternion.AngleAxis(angle, Vector3.right);
             transform.rotation = Finalrot * originalPos;
 
             if (t > 1)
@@ -284,10 +284,10 @@ public class Control : MonoBehaviour
             x = Mathf.Lerp(0f, 1f, t);
             y = Mathf.Sqrt(0.5f - (x - 0.5f) * (x - 0.5f)) - 0.5f;
 
-            transform.position = new Vector3(transform.position.x, y , GhostX.z-x);
+            transform.position = new Vector3(transform.position.x, y , RollStart.z-x);
 
-            angel = Mathf.Lerp(0f, 90f, t);
-            Finalrot = Quaternion.AngleAxis(angel, Vector3.left);
+            angle = Mathf.Lerp(0f, 90f, t);
+            Finalrot = Quaternion.AngleAxis(angle, Vector3.left);
             transform.rotation = Finalrot * originalPos;
 
             if (t > 1)
@@ -305,9 +305,9 @@ public class Control : MonoBehaviour
     /// <summary>
     /// Start position of the current roll; only its x or z is used.
     /// </summary>
-    Vector3 GhostX;
+    Vector3 RollStart;
     public Quaternion Finalrot;
-    float angel;
+    float angle;
     public float t;
     float y,x;
 
