@@ -106,7 +106,7 @@ public class MenuManager : MonoBehaviour {
     /// </summary>
     void Update() {
         if (inventarB) {
-            #region Evarat
+            #region InventorySwipe
             tap = false;
             if (Input.GetMouseButtonDown(0)) {
                 tap = true;
@@ -147,17 +147,17 @@ public class MenuManager : MonoBehaviour {
                 float x = swipeDelta.x;
                 float y = swipeDelta.y;
                 // Only horizontal swipes count. Swiping left shows the next cube and swiping right
-                // shows the previous one, and i is kept between 0 and 11.
+                // shows the previous one, and inventoryIndex is kept between 0 and 11.
                 if (Mathf.Abs(x) > Mathf.Abs(y)) {
                     if (x < 0) {
-                        if (i < 11) {
-                            i++;
+                        if (inventoryIndex < 11) {
+                            inventoryIndex++;
                             ChekCube();
                         }
                     }
                     else {
-                        if (i > 0) {
-                            i--;
+                        if (inventoryIndex > 0) {
+                            inventoryIndex--;
                             ChekCube();
                         }
                     }
@@ -305,49 +305,50 @@ public class MenuManager : MonoBehaviour {
     }
 
     bool SetB, ShopsB, CaseB, inventarB, DonatsB;
-    int i;
+    int inventoryIndex;
 
     public GameObject Strelka1,Strelka2;
     /// <summary>
-    /// Refreshes the inventory view for index i: the arrows at the ends, the locked label, the
-    /// description, the mesh and the rarity colour.
+    /// Refreshes the inventory view for inventoryIndex: the arrows at the ends, the locked label,
+    /// the description, the mesh and the rarity colour.
     /// </summary>
     void ChekCube() {
-        if (i == 0) Strelka1.SetActive(false);
+        if (inventoryIndex == 0) Strelka1.SetActive(false);
         else Strelka1.SetActive(true);
 
-        if (i == 11) Strelka2.SetActive(false);
+        if (inventoryIndex == 11) Strelka2.SetActive(false);
         else Strelka2.SetActive(true);
 
-        // i must stay within 0 to 11, because the save's Cube array has exactly 12 entries.
-        if (!PlayerSaves.instance.sv.Cube[i]) CloseCube.text = LangSystem.lng.Close;
+        // inventoryIndex must stay within 0 to 11, because the save's Cube array has exactly 12
+        // entries.
+        if (!PlayerSaves.instance.sv.Cube[inventoryIndex]) CloseCube.text = LangSystem.lng.Close;
         else CloseCube.text = string.Empty;
 
       
 
-        if (i == 0) OpisanieCube.text = LangSystem.lng.Cube1;
-        else if (i == 1) OpisanieCube.text = LangSystem.lng.Cube2;
-        else if (i == 2) OpisanieCube.text = LangSystem.lng.Cube3;
-        else if (i == 3) OpisanieCube.text = LangSystem.lng.Cube4;
-        else if (i == 4) OpisanieCube.text = LangSystem.lng.Cube5;
-        else if (i == 5) OpisanieCube.text = LangSystem.lng.Cube6;
-        else if (i == 6) OpisanieCube.text = LangSystem.lng.Cube7;
-        else if (i == 7) OpisanieCube.text = LangSystem.lng.Cube8;
-        else if (i == 8) OpisanieCube.text = LangSystem.lng.Cube9;
-        else if (i == 9) OpisanieCube.text = LangSystem.lng.Cube10;
-        else if (i == 10) OpisanieCube.text = LangSystem.lng.Cube11;
-        else if (i == 11) OpisanieCube.text = LangSystem.lng.Cube12;
+        if (inventoryIndex == 0) OpisanieCube.text = LangSystem.lng.Cube1;
+        else if (inventoryIndex == 1) OpisanieCube.text = LangSystem.lng.Cube2;
+        else if (inventoryIndex == 2) OpisanieCube.text = LangSystem.lng.Cube3;
+        else if (inventoryIndex == 3) OpisanieCube.text = LangSystem.lng.Cube4;
+        else if (inventoryIndex == 4) OpisanieCube.text = LangSystem.lng.Cube5;
+        else if (inventoryIndex == 5) OpisanieCube.text = LangSystem.lng.Cube6;
+        else if (inventoryIndex == 6) OpisanieCube.text = LangSystem.lng.Cube7;
+        else if (inventoryIndex == 7) OpisanieCube.text = LangSystem.lng.Cube8;
+        else if (inventoryIndex == 8) OpisanieCube.text = LangSystem.lng.Cube9;
+        else if (inventoryIndex == 9) OpisanieCube.text = LangSystem.lng.Cube10;
+        else if (inventoryIndex == 10) OpisanieCube.text = LangSystem.lng.Cube11;
+        else if (inventoryIndex == 11) OpisanieCube.text = LangSystem.lng.Cube12;
 
-        GlavCubes.mesh = CubikPrise[i];
+        GlavCubes.mesh = CubikPrise[inventoryIndex];
         Color col;
         // The colour follows the rarity bands that RandomS uses. Indices 0 to 5 are grey, 6 to 9
         // are blue and 10 to 11 are red.
-        if (i < 6) {
+        if (inventoryIndex < 6) {
             Gradientinv.color = col = new Color(0.58f, 0.58f, 0.58f);
             Gradinv2.color = col;
             Gradinv1.color = col;
         }
-        else if (i >= 6 && i < 10) {
+        else if (inventoryIndex >= 6 && inventoryIndex < 10) {
             Gradientinv.color = col = new Color(0.2f, 0.43f, 1);
             Gradinv2.color = col;
             Gradinv1.color = col;
