@@ -215,7 +215,7 @@ public class MenuManager : MonoBehaviour {
     public void UpdateStatic() {
         BestScore.text = PlayerSaves.instance.sv.BestScore.ToString();
         Points.text = PlayerSaves.instance.sv.Points.ToString();
-        PointsPlusTE.text = ("+ ") + PlusPoints.ToString() + (" points");
+        PointsPlusTE.text = "+ " + PlusPoints.ToString() + " points";
         PointsMenu.text = PlayerSaves.instance.sv.Points.ToString();
 
     }
@@ -377,7 +377,7 @@ public class MenuManager : MonoBehaviour {
     }
     public void SettingsB() {
         GlavMenu.anchoredPosition = new Vector2(1600, -1600);
-        SettingMenu.anchoredPosition = new Vector2(0, 0);
+        SettingMenu.anchoredPosition = Vector2.zero;
         Kubic.localScale = Vector3.zero;
         Kubic1.localScale = Vector3.zero;
         SetB = true;
@@ -387,7 +387,7 @@ public class MenuManager : MonoBehaviour {
     }
     public void ShopB() {
         GlavMenu.anchoredPosition = new Vector2(1600, -1600);
-        ShopMenu.anchoredPosition = new Vector2(0, 0);
+        ShopMenu.anchoredPosition = Vector2.zero;
         ShopsB = true;
         Kubic.localScale = Vector3.zero;
         Kubic1.localScale = Vector3.zero;
@@ -432,15 +432,15 @@ public class MenuManager : MonoBehaviour {
     }
     public Text Casenot;
     /// <summary>
-    /// Rolls a cube from B, which runs from 0 to 99999. Up to 75000 gives a grey cube from 0 to 5
-    /// (75,001 in 100,000). Up to 95000 gives a blue cube from 6 to 9 (20,000). Anything above
+    /// Rolls a cube from roll, which runs from 0 to 99999. Up to 75000 gives a grey cube from 0 to
+    /// 5 (75,001 in 100,000). Up to 95000 gives a blue cube from 6 to 9 (20,000). Anything above
     /// gives a red cube from 10 to 11 (4,999).
     /// </summary>
     void RandomS() {
-        int B = Random.Range(0, 100000);
-        if (B <= 75000) {
+        int roll = Random.Range(0, 100000);
+        if (roll <= 75000) {
             int r = Random.Range(0, 6);
-            CaseCube.mesh = CubikPrise[r]; ;
+            CaseCube.mesh = CubikPrise[r];
             if (!PlayerSaves.instance.sv.Cube[r])
                 PlayerSaves.instance.sv.Cube[r] = true;
             else {
@@ -453,7 +453,7 @@ public class MenuManager : MonoBehaviour {
 
             GradientCase.color = new Color(0.58f, 0.58f, 0.58f);
         }
-        else if (B > 75000 && B <= 95000) {
+        else if (roll > 75000 && roll <= 95000) {
             int r = Random.Range(6, 10);
             CaseCube.mesh = CubikPrise[r];
             if (!PlayerSaves.instance.sv.Cube[r])
@@ -465,7 +465,7 @@ public class MenuManager : MonoBehaviour {
             }
             GradientCase.color = new Color(0.2f, 0.43f, 1);
         }
-        else if (B > 95000) {
+        else if (roll > 95000) {
             int r = Random.Range(10, 12);
             CaseCube.mesh = CubikPrise[r];
             if (!PlayerSaves.instance.sv.Cube[r])
@@ -542,7 +542,7 @@ public class MenuManager : MonoBehaviour {
             if (SetB) {
                 GlavMenu.anchoredPosition = new Vector2(1, 1);
                 SettingMenu.anchoredPosition = new Vector2(1600, -1600);
-                Sett.anchoredPosition = new Vector2(0, 0);
+                Sett.anchoredPosition = Vector2.zero;
                 Kubic.localScale = Vector3.one;
                 Kubic1.localScale = Vector3.one;
                 SetB = false;
@@ -648,23 +648,23 @@ public class MenuManager : MonoBehaviour {
     public bool Game;
 
     /// <summary>
-    /// Picks a random owned cube. Cube 0 is unlocked on first launch, so im is at least 1 there. If
-    /// every entry is false, Random.Range(0, 0) returns 0 and cube 0 is used.
+    /// Picks a random owned cube. Cube 0 is unlocked on first launch, so ownedCount is at least 1
+    /// there. If every entry is false, Random.Range(0, 0) returns 0 and cube 0 is used.
     /// </summary>
     public void RandomsCubic() {
-        int[] nums = new int[12];
-        int im = 0;
+        int[] owned = new int[12];
+        int ownedCount = 0;
         for (int i = 0; i < 12; i++) {
             if (PlayerSaves.instance.sv.Cube[i]) {
-                nums[im] = i;
-                im++;
+                owned[ownedCount] = i;
+                ownedCount++;
             }
         }
 
 
-        int r = Random.Range(0, im);
-        KubicNumber = nums[r];
-        GlavCubes.mesh = CubikPrise[nums[r]];
+        int r = Random.Range(0, ownedCount);
+        KubicNumber = owned[r];
+        GlavCubes.mesh = CubikPrise[owned[r]];
     }
     public Material NynCats;
     public Material Standart;
@@ -755,7 +755,7 @@ public class MenuManager : MonoBehaviour {
         }
         else {
             PlayerSaves.instance.sv.Sound = false;
-            Sound.color = new Color(1, 1, 1, 1);
+            Sound.color = Color.white;
         }
     }
 
@@ -767,7 +767,7 @@ public class MenuManager : MonoBehaviour {
         }
         else {
             PlayerSaves.instance.sv.Mute = false;
-            mute.color = new Color(1, 1, 1, 1);
+            mute.color = Color.white;
         }
     }
 }
