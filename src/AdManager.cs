@@ -12,7 +12,7 @@ public class AdManager : MonoBehaviour
     GoogleMobileAds.Api.InterstitialAd ad;
     GoogleMobileAds.Api.BannerView banner;
 
-    GoogleMobileAds.Api.AdRequest Videos;
+    GoogleMobileAds.Api.AdRequest request;
     public static AdManager Instance { get; set; }
     void Start()
     {
@@ -21,9 +21,9 @@ public class AdManager : MonoBehaviour
         ad.OnAdLeavingApplication += Ad_OnAdLeavingApplication;
         ad.OnAdClosed += Ad_OnAdClosed;
 
-        Videos = new GoogleMobileAds.Api.AdRequest.Builder().Build();
+        request = new GoogleMobileAds.Api.AdRequest.Builder().Build();
         // The interstitial is loaded at start so the first ShowVideo already has an ad to show.
-        ad.LoadAd(Videos);
+        ad.LoadAd(request);
         Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
     }
     public void ShowVideo()
@@ -57,7 +57,7 @@ public class AdManager : MonoBehaviour
 
     public void RecuestVideo()
     {
-        ad.LoadAd(Videos);
+        ad.LoadAd(request);
     }
 
     // Muvel a reklámból kapott jutalmat és a hiba üzentetet

@@ -27,7 +27,7 @@ public class GoogleOnl
         PlayGamesPlatform.Activate();
     }
 
-    public void SignInAndStartMPGame()
+    public void SignIn()
     {
         if (!PlayGamesPlatform.Instance.localUser.authenticated)
         {
@@ -67,7 +67,7 @@ public class GoogleOnl
         else
             Debug.Log("We're already signed in");
     }
-    private string LaederBordScore = "LEADERBOARD_ID";
+    private string LeaderboardId = "LEADERBOARD_ID";
 
     /// <summary>
     /// When not signed in, the score is dropped; the result of the report is ignored.
@@ -76,7 +76,7 @@ public class GoogleOnl
     {
         if (PlayGamesPlatform.Instance.localUser.authenticated)
         {
-            PlayGamesPlatform.Instance.ReportScore(PlayerSaves.instance.sv.BestScore, LaederBordScore, (bool success) =>
+            PlayGamesPlatform.Instance.ReportScore(PlayerSaves.instance.sv.BestScore, LeaderboardId, (bool success) =>
             {
             });
         }
@@ -87,7 +87,7 @@ public class GoogleOnl
         {
             // Sends the best score first so the board opened next includes it.
             leaderBooardsScoreSend();
-            PlayGamesPlatform.Instance.ShowLeaderboardUI(LaederBordScore);
+            PlayGamesPlatform.Instance.ShowLeaderboardUI(LeaderboardId);
         }
     }
 
